@@ -161,7 +161,10 @@ public class Operation : MonoBehaviour
 
 	public string modulo(int baseObiettivo, string num1, string num2) {
 		// The remainder is computed as a - b*(a/b). For example, 17 % 5 = 17 - 5*3 = 2.
-		return Instance.sottrazione(baseObiettivo,num1,Instance.moltiplicazioneInColonna(baseObiettivo,num2,Instance.divisioneInColonna(baseObiettivo,num1,num2)));
+		// A zero divisor gives the division's "Impossible".
+		string quoziente=Instance.divisioneInColonna(baseObiettivo,num1,num2);
+		if(quoziente=="Impossible")return quoziente;
+		return Instance.sottrazione(baseObiettivo,num1,Instance.moltiplicazioneInColonna(baseObiettivo,num2,quoziente));
 	}
 	
 	//toglie gli zeri davanti ad un numero

@@ -71,6 +71,7 @@ public class JobsTests {
 	[InlineData(4, 0, "JJ", "1", "100")]
 	[InlineData(0, 1, "17", "25", "Underflow!")]
 	[InlineData(0, 3, "17", "0", "Impossible")]
+	[InlineData(0, 5, "17", "0", "Impossible")]
 	[InlineData(0, 4, "0", "0", "???")]
 	[InlineData(0, 4, "10", "21", "Number too high!")]
 	//borrowing across zeros, and zero digits in a long division's quotient
